@@ -85,7 +85,7 @@ namespace DyingLightTrainer
                 var streamReader = new StreamReader(httpWebResponse.GetResponseStream());
                 var text = streamReader.ReadToEnd();
                 var productVersion = Application.ProductVersion;
-                if (Operators.CompareString(text, productVersion, false) > 0)
+                if (new Version(text.Trim()) > new Version(productVersion))
                 {
                     var dialogResult = MessageBox.Show(
                         "There is a new version available. Do you want to visit the Downloadthread?", "Update available",

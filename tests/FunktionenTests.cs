@@ -42,6 +42,7 @@ namespace DyingLightTrainer
                 server.Start();
                 Assert.Equal("Update available", CaptionShownBy(server, Application.ProductVersion + ".1"));
                 Assert.Null(CaptionShownBy(server, Application.ProductVersion));
+                Assert.Null(CaptionShownBy(server, Application.ProductVersion + "\n"));
             }
             Assert.Equal("", CaptionShownBy(null));
         }
