@@ -81,9 +81,12 @@ namespace DyingLightTrainer
             try
             {
                 var httpWebRequest = (HttpWebRequest) WebRequest.Create("http://trainer-downloads.example/attachment.php?aid=2202");
-                var httpWebResponse = (HttpWebResponse) httpWebRequest.GetResponse();
-                var streamReader = new StreamReader(httpWebResponse.GetResponseStream());
-                var text = streamReader.ReadToEnd();
+                string text;
+                using (var httpWebResponse = (HttpWebResponse) httpWebRequest.GetResponse())
+                using (var streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
+                {
+                    text = streamReader.ReadToEnd();
+                }
                 var productVersion = Application.ProductVersion;
                 if (new Version(text.Trim()) > new Version(productVersion))
                 {
