@@ -99,11 +99,9 @@ namespace DyingLightTrainer
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProjectData.SetProjectError(ex);
                 MessageBox.Show("Updateserver not available or there is a problem with you connection");
-                ProjectData.ClearProjectError();
             }
         }
     }
