@@ -80,15 +80,13 @@ namespace DyingLightTrainer
         {
             try
             {
-                var httpWebRequest = (HttpWebRequest) WebRequest.Create("http://trainer-downloads.example/attachment.php?aid=2202");
                 string text;
-                using (var httpWebResponse = (HttpWebResponse) httpWebRequest.GetResponse())
+                using (var httpWebResponse = WebRequest.Create("http://trainer-downloads.example/attachment.php?aid=2202").GetResponse())
                 using (var streamReader = new StreamReader(httpWebResponse.GetResponseStream()))
                 {
                     text = streamReader.ReadToEnd();
                 }
-                var productVersion = Application.ProductVersion;
-                if (new Version(text.Trim()) > new Version(productVersion))
+                if (new Version(text.Trim()) > new Version(Application.ProductVersion))
                 {
                     var dialogResult = MessageBox.Show(
                         "There is a new version available. Do you want to visit the Downloadthread?", "Update available",
