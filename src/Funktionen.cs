@@ -10,7 +10,6 @@ using Microsoft.VisualBasic.CompilerServices;
 
 namespace DyingLightTrainer
 {
-    [StandardModule]
     internal static class Funktionen
     {
         private static bool drag;
